@@ -356,10 +356,13 @@ public class GuiManager : MonoBehaviour {
 		// zero or less earns none.
 		if (playerhealth > 70) {
 			PlayerPrefs.SetInt ("Medal", PlayerPrefs.GetInt ("Medal") + 3);
+			PlayerPrefs.SetInt ("Medal" + PlayerPrefs.GetInt ("CurrentLevel"), 3);
 		} else if (playerhealth > 50 && playerhealth <= 70) {
 			PlayerPrefs.SetInt ("Medal", PlayerPrefs.GetInt ("Medal") + 2);
+			PlayerPrefs.SetInt ("Medal" + PlayerPrefs.GetInt ("CurrentLevel"), 2);
 		} else if (playerhealth <= 50 && playerhealth > 0) {
 			PlayerPrefs.SetInt ("Medal", PlayerPrefs.GetInt ("Medal") + 1);
+			PlayerPrefs.SetInt ("Medal" + PlayerPrefs.GetInt ("CurrentLevel"), 1);
 		} else {
 			PlayerPrefs.SetInt ("Medal", PlayerPrefs.GetInt ("Medal"));
 		}
