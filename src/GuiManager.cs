@@ -246,11 +246,11 @@ public class GuiManager : MonoBehaviour {
 	public void GunBuy ()
 	{
 		int totalCash = PlayerPrefs.GetInt ("totalCash");
-		// Buying only raises the unlock count by one, so guns have to be bought in order: gun n
-		// counts as owned once totalUnlockGun >= n.
+		// Buying unlocks every gun up to the one bought: gun n counts as owned once
+		// totalUnlockGun >= n.
 		if (gunPrice [CurrentGun] <= totalCash) {
 			int totalUnlockGun = PlayerPrefs.GetInt ("totalUnlockGun");
-			totalUnlockGun++;
+			totalUnlockGun = CurrentGun;
 			PlayerPrefs.SetInt ("totalUnlockGun", totalUnlockGun);
 			totalCash = totalCash - gunPrice [CurrentGun];
 			PlayerPrefs.SetInt ("totalCash", totalCash);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -11,6 +12,7 @@ public class trigcheck : MonoBehaviour
     GameObject temp;
     GameObject currentZOmbie, previous;
     bool trigenter, onetime;
+    List<GameObject> inside = new List<GameObject>();
     public void OnTriggerEnter(Collider col)
     {
 
@@ -19,6 +21,7 @@ public class trigcheck : MonoBehaviour
             onetime = false;
             trigenter = false;
             currentZOmbie = col.gameObject;
+            if (col.gameObject.tag == "Flesh") inside.Add(col.gameObject);
 
 
             if (direction == 1)
@@ -78,9 +81,17 @@ public class trigcheck : MonoBehaviour
 
     void OnTriggerExit(Collider col)
     {
-        // Only Flesh leaving clears the marker. Head colliders are ignored on exit.
+        // Only Flesh leaving clears the marker, once no Flesh is left inside (destroyed zombies
+        // count as gone). Head colliders are ignored on exit.
         if (col.gameObject.tag == "Flesh")
         {
+            inside.Remove(col.gameObject);
+            inside.RemoveAll(z => z == null);
+            if (inside.Count > 0)
+            {
+                currentZOmbie = inside[inside.Count - 1];
+                return;
+            }
             if (previous != null)
             {
                 previous.SetActive(false);

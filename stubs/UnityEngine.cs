@@ -156,7 +156,7 @@ namespace UnityEngine
             newParent?.children.Add(this);
         }
 
-        public void LookAt(Transform target, Vector3 worldUp)
+        public void LookAt(Transform target)
         {
             var d = target.position - position;
             forward = d * (1 / d.magnitude);

@@ -86,6 +86,15 @@ public class MenuTests : GameTest
         Gui.GunBuy();
         Assert.Equal((500, 1), (Pref("totalCash"), Pref("totalUnlockGun")));
         Assert.True(Gui.buyBtn.activeSelf);
+
+        // Skipping ahead to the last gun unlocks it, and the guns before it.
+        PlayerPrefs.SetInt("totalCash", 3000);
+        Gui.GunDetailSwitch(1);
+        Gui.GunBuy();
+        Gui.GunDetailSwitch(-1);
+        Gui.GunDetailSwitch(1);
+        Assert.Equal((0, 3), (Pref("totalCash"), Pref("totalUnlockGun")));
+        Assert.True(Gui.selectBtn.activeSelf && !Gui.buyBtn.activeSelf);
     }
 
     [Fact]

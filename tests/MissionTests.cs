@@ -209,6 +209,19 @@ public class MissionTests : GameTest
         zombie.GetComponent<DamageManager>().hp = 1;
         Host.Play(0.02f);
         Assert.False(trigger.img[1].activeSelf);
+
+        // Two zombies inside: the marker stays until both have walked out.
+        zombie.GetComponent<DamageManager>().hp = 100;
+        var first = flesh;
+        zombie = Spawn(0, 30);
+        var second = Part("Flesh");
+        zone.SendMessage("OnTriggerEnter", second);
+        zone.SendMessage("OnTriggerExit", second);
+        Host.Play(0.04f);
+        Assert.True(trigger.img[1].activeSelf);
+        zone.SendMessage("OnTriggerExit", first);
+        Host.Play(0.02f);
+        Assert.False(trigger.img[1].activeSelf);
     }
 
     [Fact]
