@@ -249,9 +249,7 @@ public class GuiManager : MonoBehaviour {
 		// Buying unlocks every gun up to the one bought: gun n counts as owned once
 		// totalUnlockGun >= n.
 		if (gunPrice [CurrentGun] <= totalCash) {
-			int totalUnlockGun = PlayerPrefs.GetInt ("totalUnlockGun");
-			totalUnlockGun = CurrentGun;
-			PlayerPrefs.SetInt ("totalUnlockGun", totalUnlockGun);
+			PlayerPrefs.SetInt ("totalUnlockGun", CurrentGun);
 			totalCash = totalCash - gunPrice [CurrentGun];
 			PlayerPrefs.SetInt ("totalCash", totalCash);
 			totalCointText.text = PlayerPrefs.GetInt ("totalCash").ToString ();
