@@ -9,67 +9,67 @@ public class trigcheck : MonoBehaviour
 {
     public int direction;
     public GameObject[] img;
-    GameObject temp;
-    GameObject currentZOmbie, previous;
-    bool trigenter, onetime;
+    GameObject marker;
+    GameObject currentZombie, previous;
+    bool zombieExited, previousHidden;
     List<GameObject> inside = new List<GameObject>();
     public void OnTriggerEnter(Collider col)
     {
 
         if (col.gameObject.tag == "Flesh" || col.gameObject.tag == "head")
         {
-            onetime = false;
-            trigenter = false;
-            currentZOmbie = col.gameObject;
+            previousHidden = false;
+            zombieExited = false;
+            currentZombie = col.gameObject;
             if (col.gameObject.tag == "Flesh") inside.Add(col.gameObject);
 
 
             if (direction == 1)
             {
-                // The first marker is kept in temp. Later entries only record it as previous.
-                if (temp == null)
+                // The first entry picks the marker. Later entries only record it as previous.
+                if (marker == null)
                 {
                     print("enemy on left");
-                    temp = img[0].gameObject;
+                    marker = img[0].gameObject;
                 }
-                else if (temp != null)
+                else if (marker != null)
                 {
-                    previous = temp;
+                    previous = marker;
                 }
             }
 
             if (direction == 2)
             {
-                if (temp == null)
+                if (marker == null)
                 {
-                    temp = img[1].gameObject;
+                    marker = img[1].gameObject;
                 }
-                else if (temp != null)
+                else if (marker != null)
                 {
-                    previous = temp;
+                    previous = marker;
                 }
             }
             if (direction == 3)
             {
-                if (temp == null)
+                if (marker == null)
                 {
-                    temp = img[2].gameObject;
+                    marker = img[2].gameObject;
                 }
-                else if (temp != null)
+                else if (marker != null)
                 {
-                    previous = temp;
+                    previous = marker;
                 }
             }
             if (direction == 4)
             {
-                if (temp == null)
+                if (marker == null)
                 {
                     print("enemy on back");
-                    temp = img[3].gameObject;
+                    marker = img[3].gameObject;
                 }
-                else if (temp != null)
+                else if (marker != null)
                 {
-                    previous = temp;
+                    previous = marker;
                 }
             }
 
@@ -89,39 +89,39 @@ public class trigcheck : MonoBehaviour
             inside.RemoveAll(z => z == null);
             if (inside.Count > 0)
             {
-                currentZOmbie = inside[inside.Count - 1];
+                currentZombie = inside[inside.Count - 1];
                 return;
             }
             if (previous != null)
             {
                 previous.SetActive(false);
             }
-            trigenter = true;
+            zombieExited = true;
         }
     }
     void Update()
     {
-        if (currentZOmbie != null)
+        if (currentZombie != null)
         {
-            if (currentZOmbie.GetComponentInParent<DamageManager>().hp > 1)
+            if (currentZombie.GetComponentInParent<DamageManager>().hp > 1)
             {
-                if (trigenter == false)
+                if (zombieExited == false)
                 {
-                    temp.SetActive(true);
+                    marker.SetActive(true);
 
                 }
-                else temp.SetActive(false);
+                else marker.SetActive(false);
 
             }
-            else temp.SetActive(false);
+            else marker.SetActive(false);
 
-            // previous is hidden once per entry, since OnTriggerEnter clears onetime.
-            if (previous != null && onetime == false)
+            // previous is hidden once per entry, since OnTriggerEnter clears previousHidden.
+            if (previous != null && previousHidden == false)
             {
                 previous.SetActive(false);
                 if (previous.activeSelf == false)
                 {
-                    onetime = true;
+                    previousHidden = true;
                 }
                 
             }
