@@ -15,7 +15,7 @@ public class NavigationScript : MonoBehaviour
     private static NavigationScript Instance;
     public GameObject target;
     public bool onceFlagAttack, onceFlagRun, onceFlagWalk, isHound ,isMonster;
-    public int misionN;
+    public int missionNumber;
 
     public static NavigationScript instance
     {
@@ -35,13 +35,13 @@ public class NavigationScript : MonoBehaviour
 
         onceFlagWalk = onceFlagRun = onceFlagAttack = true;
 
-         misionN = PlayerPrefs.GetInt("MISSIONNUMBER");
+         missionNumber = PlayerPrefs.GetInt("MISSIONNUMBER");
         // In mission 3 enemies head for the damagepoint instead of the player.
         if (PlayerPrefs.GetInt("MISSIONNUMBER")==3)
             target = GameObject.FindGameObjectWithTag("damagepoint");
         else target = GameObject.FindGameObjectWithTag("Player");
 
-        if (misionN == 3)
+        if (missionNumber == 3)
         {
             onceFlagRun = true;
         }
@@ -90,7 +90,7 @@ public class NavigationScript : MonoBehaviour
                 // the wave at once.
                 if (PlayerPrefs.GetInt("MISSIONNUMBER") == 3)
                 {
-                    Invoke("DestoryAfterTime", 2.2f);
+                    Invoke("DestroyAfterTime", 2.2f);
 
                     WaveSpawner.instance.ReduceEnemies();
                 }
@@ -101,7 +101,7 @@ public class NavigationScript : MonoBehaviour
                 gameObject.GetComponent<ZombieAnimator>().Attack();
                 if (PlayerPrefs.GetInt("MISSIONNUMBER") == 3)
                 {
-                    Invoke("DestoryAfterTime", 2.2f);
+                    Invoke("DestroyAfterTime", 2.2f);
 
                     WaveSpawner.instance.ReduceEnemies();
                 }
@@ -111,7 +111,7 @@ public class NavigationScript : MonoBehaviour
             onceFlagRun = true;
             onceFlagWalk = true;
         }
-        else if (misionN!= 5 && distance <= 22f && distance >= 5f && (onceFlagRun) || (misionN==3 && onceFlagRun && distance >= 5f))
+        else if (missionNumber!= 5 && distance <= 22f && distance >= 5f && (onceFlagRun) || (missionNumber==3 && onceFlagRun && distance >= 5f))
         {  
             // && binds tighter than ||, so this runs at 5 to 22 outside mission 5, or in mission 3
             // at any distance from 5 up.
@@ -137,7 +137,7 @@ public class NavigationScript : MonoBehaviour
             {
                 gameObject.GetComponent<ZombieAnimator>().Run();
             }
-            if (misionN == 3 || misionN == 1)
+            if (missionNumber == 3 || missionNumber == 1)
                 gameObject.GetComponent<NavMeshAgent>().speed = 3.5f;
             else
                 gameObject.GetComponent<NavMeshAgent>().speed = 2.5f;
@@ -147,7 +147,7 @@ public class NavigationScript : MonoBehaviour
             onceFlagAttack = true;
             onceFlagWalk = true;
         }
-        else if (distance >= 23f  && onceFlagWalk && misionN != 3 && misionN!= 4 && misionN!= 1 && misionN != 0)
+        else if (distance >= 23f  && onceFlagWalk && missionNumber != 3 && missionNumber!= 4 && missionNumber!= 1 && missionNumber != 0)
         {
             // Walking applies only beyond 23 and outside missions 0, 1, 3 and 4; in those missions
             // a far enemy keeps its last state.
@@ -172,7 +172,7 @@ public class NavigationScript : MonoBehaviour
                 gameObject.GetComponent<ZombieAnimator>().Walk();
             }
 
-            if(misionN ==5)
+            if(missionNumber ==5)
             gameObject.GetComponent<NavMeshAgent>().speed = 1.5f;
             else
                 gameObject.GetComponent<NavMeshAgent>().speed = 1.9f;
@@ -192,7 +192,7 @@ public class NavigationScript : MonoBehaviour
     /// <summary>
     /// Called by name through Invoke, so the string there must match this name.
     /// </summary>
-    void DestoryAfterTime()
+    void DestroyAfterTime()
     {
 
         Destroy(gameObject);

@@ -21,14 +21,14 @@ public class WaveSpawner : MonoBehaviour
     public AudioSource evilLaugh;
     public Light lighter;
     private bool justOnce = true;
-    private int misionN;
+    private int missionNumber;
 
     void Awake()
     {
 
         // Read in Awake so Start can index color, secondSkybox, maxWaves, waveSpawnerspointss and
         // bigMonster, which each need an entry for every mission number.
-        misionN = PlayerPrefs.GetInt("MISSIONNUMBER");
+        missionNumber = PlayerPrefs.GetInt("MISSIONNUMBER");
     }
     void Start()
     {
@@ -41,12 +41,12 @@ public class WaveSpawner : MonoBehaviour
             instance = this;
         }
 
-        if (misionN == 4)
+        if (missionNumber == 4)
         {
             numberOfEnemieToSpawn = 6f;
         }
 
-        if(misionN == 1)
+        if(missionNumber == 1)
         {
             numberOfEnemieToSpawn = 4f;
         }
@@ -58,13 +58,13 @@ public class WaveSpawner : MonoBehaviour
             PlayerPrefs.SetInt("PlayedOnce", PlayerPrefs.GetInt("PlayedOnce") + 1);
         }
         Debug.Log("WHAT TJE " + PlayerPrefs.GetInt("PlayedOnce"));
-        RenderSettings.ambientSkyColor = color[misionN];
-        RenderSettings.skybox = secondSkybox[misionN];
-        maxNuWave = maxWaves[misionN];
+        RenderSettings.ambientSkyColor = color[missionNumber];
+        RenderSettings.skybox = secondSkybox[missionNumber];
+        maxNuWave = maxWaves[missionNumber];
 
         // GetComponentsInChildren includes the parent's own transform at index 0, which is why
         // spawns and the boss use indices from 1.
-        placeToSpawn = waveSpawnerspointss[misionN].GetComponentsInChildren<Transform>();
+        placeToSpawn = waveSpawnerspointss[missionNumber].GetComponentsInChildren<Transform>();
         evilLaugh = GetComponent<AudioSource>();
 
 
@@ -79,9 +79,9 @@ public class WaveSpawner : MonoBehaviour
             bigMonsterJustOnce = true;
             bigMonsterIsSpawned = true;
 
-            if (misionN != 4 && misionN != 5)
+            if (missionNumber != 4 && missionNumber != 5)
             {
-                GameObject a = Instantiate(bigMonster[misionN], placeToSpawn[1].position, Quaternion.identity);
+                Instantiate(bigMonster[missionNumber], placeToSpawn[1].position, Quaternion.identity);
             }
             else
             {
@@ -99,13 +99,13 @@ public class WaveSpawner : MonoBehaviour
             waveText.enabled = true;
             waveText.text = "Wave " + (waveNumber + 1);
             Invoke("waveTextDisable", 2.7f);
-            Invoke("SpawWaves", 0.1f);
+            Invoke("SpawnWaves", 0.1f);
             justOnce = false;
           
         }
 
     }
-    void SpawWaves() //when its spawning it pauses of 0.1 seconds before spawning different gameobjects at placeToSpawn[],not at same time
+    void SpawnWaves() //when its spawning it pauses of 0.1 seconds before spawning different gameobjects at placeToSpawn[],not at same time
     {
         if (numberOfEnemiesSpawned < numberOfEnemieToSpawn)
         {
@@ -120,12 +120,12 @@ public class WaveSpawner : MonoBehaviour
             }
         else 
             {
-            GameObject a = Instantiate(zombieToSpawm[zombie], placeToSpawn[space].position, Quaternion.identity);
+            Instantiate(zombieToSpawm[zombie], placeToSpawn[space].position, Quaternion.identity);
             numberOfEnemiesSpawned++;
 
             enemyText.text = "Enemies " + numberOfEnemiesSpawned + "/" + numberOfEnemieToSpawn;
         }
-            Invoke("SpawWaves", 0.1f);
+            Invoke("SpawnWaves", 0.1f);
         }
     }
 
