@@ -218,21 +218,21 @@ public class GuiManager : MonoBehaviour {
 		SetUiPanel (2);
 	}
 
-	public void EnemyDetailSwitch (int Enemyindex)
+	public void EnemyDetailSwitch (int step)
 	{
 		EnemyDiscription [CurrentEnemy].SetActive (false);
 		// Clamped to 0..2, so EnemyDiscription and LoactionDiscription each need at least three
 		// entries.
-		CurrentEnemy = Mathf.Clamp (CurrentEnemy + Enemyindex, 0, 2);
+		CurrentEnemy = Mathf.Clamp (CurrentEnemy + step, 0, 2);
 		EnemyDiscription [CurrentEnemy].SetActive (true);
 
 	}
 
-	public void LocationDetailSwitch (int Locationindex)
+	public void LocationDetailSwitch (int step)
 	{
 
 		LoactionDiscription [CurrentLocation].SetActive (false);
-		CurrentLocation = Mathf.Clamp (CurrentLocation + Locationindex, 0, 2);
+		CurrentLocation = Mathf.Clamp (CurrentLocation + step, 0, 2);
 		LoactionDiscription [CurrentLocation].SetActive (true);
 
 	}
@@ -260,12 +260,12 @@ public class GuiManager : MonoBehaviour {
 		}
 	}
 
-	public void GunDetailSwitch (int Gunindex)
+	public void GunDetailSwitch (int step)
 	{
 		GunDiscription [CurrentGun].SetActive (false);
 		// Clamped to 0..3, so GunDiscription needs at least four entries. Stepping past either end
 		// keeps the current gun.
-		CurrentGun = Mathf.Clamp (CurrentGun + Gunindex, 0, 3);
+		CurrentGun = Mathf.Clamp (CurrentGun + step, 0, 3);
 		GunDiscription [CurrentGun].SetActive (true);
 
 		if (CurrentGun == 0) {
